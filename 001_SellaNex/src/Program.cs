@@ -54,7 +54,7 @@ namespace SellaNex
         /// Builds a single notifier and pops it once for each stored product whose executable is
         /// running, so several running products give several pop-ups.
         /// </summary>
-        private static void ShowAds1()
+        internal static void ShowAds1()
         {
             popupNotifier1 = new PopupNotifier();
             string GetEncry = "YOUR_32_CHARACTER_AES_KEY_HERE__";

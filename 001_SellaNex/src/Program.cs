@@ -87,7 +87,7 @@ namespace SellaNex
             string subKey = baseRegistryKey + (dbName.Length > 0 ? dbName : "");
 
             // Opens read-only; a missing key yields null and no pop-up is shown.
-            RegistryKey rk = Registry.CurrentUser.OpenSubKey(subKey);
+            using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(subKey))
             if (rk != null)
             {
                 foreach (string name in rk.GetValueNames())

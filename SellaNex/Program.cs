@@ -58,7 +58,7 @@ namespace SellaNex
         {
             popupNotifier1 = new PopupNotifier();
             string GetEncry = "YOUR_32_CHARACTER_AES_KEY_HERE__";
-            popupNotifier1.BodyColor = Color.FromArgb(((int)(((byte)(128)))), ((int)(((byte)(128)))), ((int)(((byte)(255)))));
+            popupNotifier1.BodyColor = Color.FromArgb(128, 128, 255);
             popupNotifier1.ContentFont = new Font("Tahoma", 8F);
             popupNotifier1.ContentText = null;
             popupNotifier1.GradientPower = 300;
@@ -73,12 +73,12 @@ namespace SellaNex
             popupNotifier1.ShowCloseButton = true;
             popupNotifier1.ShowOptionsButton = true;
             popupNotifier1.ShowGrip = true;
-            popupNotifier1.Delay = int.Parse("3000"); //3000
-            popupNotifier1.AnimationInterval = int.Parse("10");
-            popupNotifier1.AnimationDuration = int.Parse("5000");
-            popupNotifier1.TitlePadding = new Padding(int.Parse("0"));
-            popupNotifier1.ContentPadding = new Padding(int.Parse("0"));
-            popupNotifier1.ImagePadding = new Padding(int.Parse("0"));
+            popupNotifier1.Delay = 3000;
+            popupNotifier1.AnimationInterval = 10;
+            popupNotifier1.AnimationDuration = 5000;
+            popupNotifier1.TitlePadding = new Padding(0);
+            popupNotifier1.ContentPadding = new Padding(0);
+            popupNotifier1.ImagePadding = new Padding(0);
             popupNotifier1.Scroll = false;
             popupNotifier1.IsRightToLeft = false;
 

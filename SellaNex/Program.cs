@@ -57,7 +57,7 @@ namespace SellaNex
         internal static void ShowAds1()
         {
             popupNotifier1 = new PopupNotifier();
-            string GetEncry = "YOUR_32_CHARACTER_AES_KEY_HERE__";
+            string aesKey = "YOUR_32_CHARACTER_AES_KEY_HERE__";
             popupNotifier1.BodyColor = Color.FromArgb(128, 128, 255);
             popupNotifier1.ContentFont = new Font("Tahoma", 8F);
             popupNotifier1.ContentText = null;
@@ -105,12 +105,12 @@ namespace SellaNex
 
                     // Every field is decrypted with the same key, so all six must have been
                     // encrypted with it.
-                    ServerAddress_Check = AesOperation.DecryptString(GetEncry, ServerAddress_Check);
-                    ID_Check = AesOperation.DecryptString(GetEncry, ID_Check);
-                    Pass_Check = AesOperation.DecryptString(GetEncry, Pass_Check);
-                    DBName_Check = AesOperation.DecryptString(GetEncry, DBName_Check);
-                    ProductName_Check = AesOperation.DecryptString(GetEncry, ProductName_Check);
-                    ProductDesktopFile_Check = AesOperation.DecryptString(GetEncry, ProductDesktopFile_Check);
+                    ServerAddress_Check = AesOperation.DecryptString(aesKey, ServerAddress_Check);
+                    ID_Check = AesOperation.DecryptString(aesKey, ID_Check);
+                    Pass_Check = AesOperation.DecryptString(aesKey, Pass_Check);
+                    DBName_Check = AesOperation.DecryptString(aesKey, DBName_Check);
+                    ProductName_Check = AesOperation.DecryptString(aesKey, ProductName_Check);
+                    ProductDesktopFile_Check = AesOperation.DecryptString(aesKey, ProductDesktopFile_Check);
                     // show alert software here
                     Process[] pname = Process.GetProcessesByName(Path.GetFileNameWithoutExtension(ProductDesktopFile_Check));
                     if (pname.Length > 0)
